@@ -1,0 +1,230 @@
+using UnityEngine;
+
+public class GameDialogs : MonoBehaviour {
+
+	public GameObject success;
+	public GameObject failed;
+	public GameObject timesup;
+	public GameObject gameover;
+	public GameObject paused;
+	public GameObject allBG;
+
+	public GameObject gearpad;
+	public GameObject breakpad;
+	public GameObject racepad;
+	public GameObject innercambutton;
+	public GameObject innerCamView;
+
+	public TextMesh timesuccess;
+	public TextMesh timefail;
+	
+	
+	public GameObject btn_Paused;
+	static public bool RstartAds =true;
+
+	private AudioClip gamePlaySound;
+	private AudioClip btnPressed;
+
+	private bool mystatus;
+
+	public AudioClip levelcomplete;
+	public AudioClip levelfail;
+
+	void Awake()
+	{
+		MoPubAds.loadAd(MoPubAds._interstitialOnGpEndId);
+		MoPubAds.hideBanner();
+		
+	}
+
+	private bool isLevelFailed ;
+
+	void Start () {
+
+		mystatus = false;
+		Time.timeScale = 1f;
+		Rotation.stopsteer =true;
+		btn_Paused = GameObject.Find("excavatorcontrollers/pause");
+		innercambutton=GameObject.FindWithTag ("innerCamButton");
+		// Sounds
+		levelcomplete = Resources.Load<AudioClip>("Sounds/LevelComplete");
+
+		levelfail = Resources.Load<AudioClip>("Sounds/LEVEL FAIL");
+
+		gamePlaySound = Resources.Load<AudioClip>("Sounds/GP");
+		 
+		btnPressed  = Resources.Load<AudioClip>("Sounds/collides");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+	public void ShowAdd(){
+
+		if (!mystatus) {
+			mystatus = true;
+		
+
+						btn_Paused.SetActive (false);
+			
+			if (Application.platform == RuntimePlatform.Android) {
+#if UNITY_ANDROID
+				MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
+#endif
+			}
+		}
+	}
+
+
+//Success Dialog
+	public void Dia_Success()
+	{
+
+		TimeController.isGamePaused = true;
+		GetComponent<AudioSource>().clip = levelcomplete;
+		GetComponent<AudioSource>().volume = 1;
+		GetComponent<AudioSource>().loop = false;
+		audio.Play();
+
+		success.SetActive(true);
+		allBG.SetActive(true);
+
+
+
+		Invoke ("stopper",1);
+
+
+
+
+
+		ShowAdd ();
+		if (PlayerPrefs.GetInt("LevelOpen") < Application.loadedLevel) {
+			PlayerPrefs.SetInt("LevelOpen",Application.loadedLevel);
+		}
+		int a=PlayerPrefs.GetInt ("Cash");
+		int b =(Application.loadedLevel-2) *1000;
+		if (a<b) {
+			PlayerPrefs.SetInt("Cash",(Application.loadedLevel-2)*1000);
+		}
+
+	}
+	
+	void stopper()
+	{
+		Time.timeScale=0;
+		DisableVehControls(false);
+	}
+//Failure Dialog
+public void Dia_Failed()
+	{
+		if(!isLevelFailed)
+		{
+			ShowAdd ();
+		GetComponent<AudioSource>().clip = levelfail;
+		GetComponent<AudioSource>().volume = 1;
+		GetComponent<AudioSource>().loop = false;
+		audio.Play();
+		TimeController.isGamePaused = true;
+		audio.PlayOneShot(levelfail);
+		failed.SetActive(true);
+		allBG.SetActive(true);
+		DisableVehControls(false);
+		isLevelFailed = true;		
+		}
+	}
+
+//Paused Dialog
+	public void Dia_Paused(bool a)
+	{
+		if (a)
+		{
+			MoPubAds.showBanner ();
+		}
+		else
+		{
+			MoPubAds.hideBanner ();
+		}
+
+
+		paused.SetActive(a);
+		allBG.SetActive(a);
+		DisableVehControls(!a);
+		audio.PlayOneShot(btnPressed);
+
+	}
+
+//GameOver Dialog
+	public void Dia_GameOver()
+	{
+		TimeController.isGamePaused = true;
+		gameover.SetActive(true);
+		allBG.SetActive(true);
+		DisableVehControls(false);
+		ShowAdd ();
+
+	}
+
+//TimesUp Dialog
+	public void Dia_TimesUp()
+	{
+		TimeController.isGamePaused = true;
+		timesup.SetActive(true);
+		allBG.SetActive(true);
+		DisableVehControls(false);
+		ShowAdd ();
+	}
+//Toggle Controllers (true=visible, false=hide)
+	public void DisableVehControls(bool a)
+	{
+		gearpad.SetActive(a);
+		breakpad.SetActive(a);
+		racepad.SetActive(a);
+		innerCamView.SetActive (a);
+
+	}
+
+
+	
+	public void Btn_Main()
+	{
+		audio.PlayOneShot(btnPressed);
+		Debug.Log ("Main Clicked");
+		Application.LoadLevel(0);
+	}
+	
+	public void Btn_Restart()
+	{
+
+
+		if(RstartAds)
+		{
+		RstartAds =false;
+		}
+		else
+		{
+		RstartAds=true;	
+		}
+		MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
+
+		Application.LoadLevel (Application.loadedLevel);
+		audio.PlayOneShot(btnPressed);
+
+	}
+	public void Btn_Next()
+	{
+		Application.LoadLevel(Application.loadedLevel+1);
+		audio.PlayOneShot(btnPressed);
+	}
+	public void Btn_Resume()
+	{
+		Dia_Paused(false);
+		MoPubAds.hideBanner ();
+		audio.PlayOneShot(btnPressed);
+		TimeController.isGamePaused = false;
+		Time.timeScale = 1;
+		Rotation.stopsteer =true;
+
+	}
+
+}
