@@ -138,6 +138,9 @@ public class CarController : MonoBehaviour {
         // The idle loop starts two seconds after load. Until then isPlaying is false, and the
         // touch branch skips its pitch ramp and gas re-assert.
         carIdle_audio.PlayDelayed(2f);
+        // The engine starts by itself, so the horn answers on both input paths from here on.
+        EngineStart = false;
+        StartTheCar = true;
 
         raceUp_audio = transform.gameObject.AddComponent<AudioSource>();
         raceUp_audio.clip = sound_raceUp;
