@@ -160,6 +160,7 @@ public class Detection2 : MonoBehaviour
                 {
                     unloadParking.SetActive(false);
                     isSuccess = true;
+                    StartCoroutine(Delay(3));
                     Camera.main.gameObject.GetComponent<TractorSwitcher>().SwitchTractor();
                     sandEmpty();
 
