@@ -80,7 +80,7 @@ public static class Program
 		{
 			Command(words);
 		}
-		catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException || e is OverflowException)
+		catch (Exception e)
 		{
 			Console.WriteLine("cannot read '" + line + "': " + e.Message);
 		}

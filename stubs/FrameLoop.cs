@@ -35,6 +35,7 @@ namespace UnityEngine
 			Input.touches = new Touch[0];
 			Input.mouseHeld = Input.wasHeld = false;
 			Input.keyDown = KeyCode.None;
+			Input.acceleration = new Vector3();
 			Time.timeScale = 1f;
 			now = levelStart = 0;
 			pendingLevel = -1;
