@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -9,10 +11,10 @@ public static class Scenes
 {
 	public static void Register()
 	{
-		FrameLoop.scenes.Add(new System.Collections.Generic.KeyValuePair<string, System.Action>("MainMenu", MainMenu));
-		FrameLoop.scenes.Add(new System.Collections.Generic.KeyValuePair<string, System.Action>("LevelSelection", LevelSelectionScene));
+		FrameLoop.scenes.Add(new KeyValuePair<string, Action>("MainMenu", MainMenu));
+		FrameLoop.scenes.Add(new KeyValuePair<string, Action>("LevelSelection", LevelSelectionScene));
 		for (int n = 1; n <= 10; n++)
-			FrameLoop.scenes.Add(new System.Collections.Generic.KeyValuePair<string, System.Action>("Level" + n, Level));
+			FrameLoop.scenes.Add(new KeyValuePair<string, Action>("Level" + n, Level));
 	}
 
 	static GameObject Make(string name, GameObject parent, float x, float y, float z = 0f)
