@@ -271,22 +271,19 @@ public class CarController : MonoBehaviour {
                             }
 
                         }
-                        // A release clears the flags only when the pointer is still over the gas
-                        // or brake pad.
-                        if (Input.GetMouseButtonUp(0) && Physics.Raycast(ray, out hit))
+                    }
+                    // A release clears the flags wherever the pointer is, so a pointer that slid
+                    // off the gas or brake pad leaves neither held.
+                    if (Input.GetMouseButtonUp(0))
+                    {
+                        for (int j = 0; j < sparks.Length; ++j)
                         {
-                            if (hit.collider.gameObject == GasPad || hit.collider.gameObject == BreakPad)
-                            {
-                                for (int j = 0; j < sparks.Length; ++j)
-                                {
-                                    sparks[j].SetActive(false);
-                                }
-                                power = 0f;
-                                brake = 0f;
-                                apply_brakes = false;
-                                apply_gas = false;
-                            }
+                            sparks[j].SetActive(false);
                         }
+                        power = 0f;
+                        brake = 0f;
+                        apply_brakes = false;
+                        apply_gas = false;
                     }
 
                     //Transition effect
@@ -501,6 +498,8 @@ public class CarController : MonoBehaviour {
                     GetCollider(2).brakeTorque = brake;
                     GetCollider(3).brakeTorque = brake;
 
+                    GetCollider(0).motorTorque = 0f;
+                    GetCollider(1).motorTorque = 0f;
                     GetCollider(2).motorTorque = 0f;
                     GetCollider(3).motorTorque = 0f;
                 }
@@ -593,6 +592,8 @@ public class CarController : MonoBehaviour {
         GetCollider(2).brakeTorque = rigidbody.mass * 0.9f;
         GetCollider(3).brakeTorque = rigidbody.mass * 0.9f;
 
+        GetCollider(0).motorTorque = 0f;
+        GetCollider(1).motorTorque = 0f;
         GetCollider(2).motorTorque = 0f;
         GetCollider(3).motorTorque = 0f;
 

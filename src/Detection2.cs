@@ -123,12 +123,12 @@ public class Detection2 : MonoBehaviour
             // Snaps the vehicle to the spot's x and z, keeps its height, and makes it kinematic so
             // it holds still while sand is poured.
             transform.position = new Vector3(col.transform.position.x, transform.position.y, col.transform.position.z);
-            transform.rotation = Quaternion.Euler(new Vector3(0f, transform.rotation.y, 0f));
+            transform.rotation = Quaternion.Euler(new Vector3(0f, transform.rotation.eulerAngles.y, 0f));
             rigidbody.isKinematic = true;
 
             // The trolley is placed 40 units along -z from the spot.
             trolly.transform.position = new Vector3(col.transform.position.x, trolly.transform.position.y, col.transform.position.z-40f);
-            trolly.transform.rotation = Quaternion.Euler(new Vector3(0f, trolly.transform.rotation.y, 0f));
+            trolly.transform.rotation = Quaternion.Euler(new Vector3(0f, trolly.transform.rotation.eulerAngles.y, 0f));
 
             trolly.rigidbody.isKinematic = true;
             Debug.Log("ruk jao");

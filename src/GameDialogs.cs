@@ -126,7 +126,6 @@ public void Dia_Failed()
 		GetComponent<AudioSource>().loop = false;
 		audio.Play();
 		TimeController.isGamePaused = true;
-		audio.PlayOneShot(levelfail);
 		failed.SetActive(true);
 		allBG.SetActive(true);
 		DisableVehControls(false);
@@ -200,12 +199,12 @@ public void Dia_Failed()
 		if(RstartAds)
 		{
 		RstartAds =false;
+		MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
 		}
 		else
 		{
 		RstartAds=true;	
 		}
-		MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
 
 		Application.LoadLevel (Application.loadedLevel);
 		audio.PlayOneShot(btnPressed);
@@ -220,7 +219,6 @@ public void Dia_Failed()
 	{
 		Dia_Paused(false);
 		MoPubAds.hideBanner ();
-		audio.PlayOneShot(btnPressed);
 		TimeController.isGamePaused = false;
 		Time.timeScale = 1;
 		Rotation.stopsteer =true;

@@ -73,7 +73,6 @@ string l;
 			if (hit.collider != null && hit.collider.gameObject != backBtn)
 			{
 				
-				audio.PlayOneShot(bsound);
 				loading.SetActive(true);
 				// The hit object's name is loaded as a scene name, so level objects must be named
 				// after their scenes.

@@ -4,13 +4,13 @@ public class taskComplete : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-	
+		// The dialog call is scheduled 4.8 s after this runs.
+		Invoke("taskCompleteDia",4.8f);
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		// The dialog call is scheduled 4.8 s after this runs.
-		Invoke("taskCompleteDia",4.8f);
+	
 	}
 	
 	/// <summary>

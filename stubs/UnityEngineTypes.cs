@@ -72,6 +72,24 @@ namespace UnityEngine
 			return Euler(euler.x, euler.y, euler.z);
 		}
 
+		/// <summary>
+		/// The x, y and z turns that Euler would take to give this rotation, each from 0 to 360.
+		/// </summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				return new Vector3(Degrees((float)System.Math.Asin(Mathf.Clamp(2f * (w * x - y * z), -1f, 1f))),
+					Degrees(Mathf.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y))),
+					Degrees(Mathf.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z))));
+			}
+		}
+
+		static float Degrees(float radians)
+		{
+			return (radians * Mathf.Rad2Deg + 360f) % 360f;
+		}
+
 		static Quaternion Axis(float x, float y, float z, float degrees)
 		{
 			float half = degrees * Mathf.Deg2Rad / 2f, sin = (float)System.Math.Sin(half);

@@ -94,7 +94,8 @@ public class DeliveryTests
 		new GameObject("task").AddComponent<taskComplete>();
 		Game.Run("wait 4.7");
 		Assert.False(Game.Shown("success"));
-		Game.Run("wait 0.2");
+		string output = Game.Run("wait 0.5");
 		Assert.True(Game.Shown("success"));
+		Assert.Equal(1, Game.Count(output, "plays LevelComplete"));
 	}
 }

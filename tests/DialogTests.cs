@@ -28,7 +28,7 @@ public class DialogTests
 	public void FailedWorksOnceOnly()
 	{
 		string output = Game.Play(Game.ToLevel1 + "send MainCamera Dia_Failed\nsend MainCamera Dia_Failed");
-		Assert.Equal(2, Game.Count(output, "plays LEVEL FAIL"));
+		Assert.Equal(1, Game.Count(output, "plays LEVEL FAIL"));
 		Assert.True(Game.Shown("failed") && Game.Shown("allBG"));
 		Assert.False(Game.Shown("GasPad"));
 		Assert.True(TimeController.isGamePaused);

@@ -39,6 +39,10 @@ public class DrivingTests
 		// A press that lands on no pad drives nothing.
 		Game.Run("press Excavator");
 		Assert.Equal(0f, Torque("wheelRL") + Brake("wheelRL"));
+
+		// Letting go after the pointer slid off the pad lets go of the gas too.
+		Game.Run("release\npress GasPad\ndrag -200 100\nrelease\nwait 0.1");
+		Assert.Equal(0f, Torque("wheelRL"));
 	}
 
 	[Fact]
@@ -47,6 +51,11 @@ public class DrivingTests
 		Game.Play("pref fourwheeldrive 1\n" + Game.ToLevel1 + "press GasPad");
 		Assert.Equal(18f, Torque("wheelFL"), 3);
 		Assert.Equal(18f, Torque("wheelFR"), 3);
+
+		// Braking right after the gas stops the front wheels driving too.
+		Game.Play("pref fourwheeldrive 1\n" + Game.ToLevel1 + "wait 2.1\npress GasPad\nrelease\npress BreakPad", RuntimePlatform.Android);
+		Assert.Equal(6f, Brake("wheelFL"), 3);
+		Assert.Equal(0f, Torque("wheelFL"));
 	}
 
 	[Fact]
