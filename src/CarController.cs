@@ -46,7 +46,7 @@ public class CarController : MonoBehaviour {
     private bool reachedMaxRotation = false;
     private bool isMouseUp = true;
     private bool isCollisionEnable = true;
-    int platform;
+    RuntimePlatform platform;
     RaycastHit hitt;
     public int i;
     RaycastHit hit;
@@ -95,28 +95,25 @@ public class CarController : MonoBehaviour {
         isjoystickup = true;
         apply_gas = false;
         apply_brakes = false;
-        // Only the integers 0 and 7 take the mouse branch in Update. Every other value goes
+        // Only the two editors take the mouse branch in Update. Every other platform goes
         // through the multi-touch loop, so a platform missing from that check is read by touches
         // alone.
-        platform = (int)Application.platform;
+        platform = Application.platform;
         carscript = (CarController)transform.GetComponent("CarController");
         flag = false;
         // Each pad keeps its screen y and depth but gets a new x measured from the right edge.
         // Keeping the depth lets ScreenToWorldPoint return a point in the pad's original plane.
-        Vector3 halfPoint = hcamera.WorldToScreenPoint(GasPad.transform.position);
-        halfPoint.x = Screen.width - Utils.getX(70f);
-        Vector3 temp = hcamera.ScreenToWorldPoint(halfPoint);
-        GasPad.transform.position = temp;
-        halfPoint = hcamera.WorldToScreenPoint(BreakPad.transform.position);
+        Vector3 screenPoint = hcamera.WorldToScreenPoint(GasPad.transform.position);
+        screenPoint.x = Screen.width - Utils.getX(70f);
+        GasPad.transform.position = hcamera.ScreenToWorldPoint(screenPoint);
+        screenPoint = hcamera.WorldToScreenPoint(BreakPad.transform.position);
         // The brake pad sits 180 in from the right edge. Gas and gear share the 70 offset, so they
         // stay in one column.
-        halfPoint.x = Screen.width - Utils.getX(180f);
-        temp = hcamera.ScreenToWorldPoint(halfPoint);
-        BreakPad.transform.position = temp;
-        halfPoint = hcamera.WorldToScreenPoint(GearPad.transform.position);
-        halfPoint.x = Screen.width - Utils.getX(70f);
-        temp = hcamera.ScreenToWorldPoint(halfPoint);
-        GearPad.transform.position = temp;
+        screenPoint.x = Screen.width - Utils.getX(180f);
+        BreakPad.transform.position = hcamera.ScreenToWorldPoint(screenPoint);
+        screenPoint = hcamera.WorldToScreenPoint(GearPad.transform.position);
+        screenPoint.x = Screen.width - Utils.getX(70f);
+        GearPad.transform.position = hcamera.ScreenToWorldPoint(screenPoint);
 
         // This overrides whatever divider was set in the Inspector.
         divider = 27;
@@ -124,7 +121,7 @@ public class CarController : MonoBehaviour {
 
         // A missing key reads as 0, so four-wheel drive stays off until the preference is stored
         // as 1.
-        isFourWheelDrive = (PlayerPrefs.GetInt("fourwheeldrive") == 1) ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 
         sound_carIdle = (AudioClip)Resources.Load("Sounds/ENGINE IDLE", typeof(AudioClip));
         handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
@@ -163,9 +160,9 @@ public class CarController : MonoBehaviour {
 
     }
 
-    public void isGameStarted(bool temp)
+    public void isGameStarted(bool started)
     {
-        isGameStart = temp;
+        isGameStart = started;
 
 
     }
@@ -213,7 +210,7 @@ public class CarController : MonoBehaviour {
                 {
                     // With no touches on these platforms both flags are dropped. This way a finger
                     // lifted off the pad cannot leave the gas held.
-                    if (platform == 11 || platform == 8)
+                    if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer)
                     {
                         power = 0f;
                         brake = 0f;
@@ -223,7 +220,7 @@ public class CarController : MonoBehaviour {
                 }
 
                 touchDown = false;
-                if (platform == 0 || platform == 7)
+                if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
                 {
                     ray = hcamera.ScreenPointToRay(Input.mousePosition);
                     if (Physics.Raycast(ray, out hit))
@@ -487,7 +484,7 @@ public class CarController : MonoBehaviour {
 
                 // For example, 0.6 × enginePower 30 gives 18 motor torque. On a "rot" collider,
                 // 0.6 × 90 gives 54. Reverse gear gives the negative.
-                power = power * enginePower * 1f;
+                power = power * enginePower;
                 // Only wheels 0 and 1 steer. steer is a public value read here as it stands.
                 GetCollider(0).steerAngle = steer;
                 GetCollider(1).steerAngle = steer;
@@ -547,7 +544,7 @@ public class CarController : MonoBehaviour {
                 }
 
                 // Collision handling is re-enabled half a second after timeToCollide.
-                if (Time.timeSinceLevelLoad - timeToCollide > (float)(0.5) && !isCollisionEnable)
+                if (Time.timeSinceLevelLoad - timeToCollide > 0.5f && !isCollisionEnable)
                 {
                     isCollisionEnable = true;
                 }
@@ -626,7 +623,7 @@ public class CarController : MonoBehaviour {
 
     }
 
-    void OnColuplisionStay(Collision collision)
+    void OnCollisionStay(Collision collision)
     {
     }
 
