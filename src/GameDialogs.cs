@@ -20,12 +20,12 @@ public class GameDialogs : MonoBehaviour {
 	
 	
 	public GameObject btn_Paused;
-	static public bool RstartAds =true;
+	static public bool RestartAds =true;
 
 	private AudioClip gamePlaySound;
 	private AudioClip btnPressed;
 
-	private bool mystatus;
+	private bool isAdShown;
 
 	public AudioClip levelcomplete;
 	public AudioClip levelfail;
@@ -41,7 +41,7 @@ public class GameDialogs : MonoBehaviour {
 
 	void Start () {
 
-		mystatus = false;
+		isAdShown = false;
 		Time.timeScale = 1f;
 		Rotation.stopsteer =true;
 		btn_Paused = GameObject.Find("excavatorcontrollers/pause");
@@ -60,10 +60,10 @@ public class GameDialogs : MonoBehaviour {
 	void Update () {
 	}
 
-	public void ShowAdd(){
+	public void ShowAd(){
 
-		if (!mystatus) {
-			mystatus = true;
+		if (!isAdShown) {
+			isAdShown = true;
 		
 
 						btn_Paused.SetActive (false);
@@ -98,14 +98,14 @@ public class GameDialogs : MonoBehaviour {
 
 
 
-		ShowAdd ();
+		ShowAd ();
 		if (PlayerPrefs.GetInt("LevelOpen") < Application.loadedLevel) {
 			PlayerPrefs.SetInt("LevelOpen",Application.loadedLevel);
 		}
-		int a=PlayerPrefs.GetInt ("Cash");
-		int b =(Application.loadedLevel-2) *1000;
-		if (a<b) {
-			PlayerPrefs.SetInt("Cash",(Application.loadedLevel-2)*1000);
+		int cash=PlayerPrefs.GetInt ("Cash");
+		int levelCash =(Application.loadedLevel-2) *1000;
+		if (cash<levelCash) {
+			PlayerPrefs.SetInt("Cash",levelCash);
 		}
 
 	}
@@ -113,14 +113,14 @@ public class GameDialogs : MonoBehaviour {
 	void stopper()
 	{
 		Time.timeScale=0;
-		DisableVehControls(false);
+		ShowVehControls(false);
 	}
 //Failure Dialog
 public void Dia_Failed()
 	{
 		if(!isLevelFailed)
 		{
-			ShowAdd ();
+			ShowAd ();
 		GetComponent<AudioSource>().clip = levelfail;
 		GetComponent<AudioSource>().volume = 1;
 		GetComponent<AudioSource>().loop = false;
@@ -128,15 +128,15 @@ public void Dia_Failed()
 		TimeController.isGamePaused = true;
 		failed.SetActive(true);
 		allBG.SetActive(true);
-		DisableVehControls(false);
+		ShowVehControls(false);
 		isLevelFailed = true;		
 		}
 	}
 
 //Paused Dialog
-	public void Dia_Paused(bool a)
+	public void Dia_Paused(bool show)
 	{
-		if (a)
+		if (show)
 		{
 			MoPubAds.showBanner ();
 		}
@@ -146,9 +146,9 @@ public void Dia_Failed()
 		}
 
 
-		paused.SetActive(a);
-		allBG.SetActive(a);
-		DisableVehControls(!a);
+		paused.SetActive(show);
+		allBG.SetActive(show);
+		ShowVehControls(!show);
 		audio.PlayOneShot(btnPressed);
 
 	}
@@ -159,8 +159,8 @@ public void Dia_Failed()
 		TimeController.isGamePaused = true;
 		gameover.SetActive(true);
 		allBG.SetActive(true);
-		DisableVehControls(false);
-		ShowAdd ();
+		ShowVehControls(false);
+		ShowAd ();
 
 	}
 
@@ -170,16 +170,16 @@ public void Dia_Failed()
 		TimeController.isGamePaused = true;
 		timesup.SetActive(true);
 		allBG.SetActive(true);
-		DisableVehControls(false);
-		ShowAdd ();
+		ShowVehControls(false);
+		ShowAd ();
 	}
 //Toggle Controllers (true=visible, false=hide)
-	public void DisableVehControls(bool a)
+	public void ShowVehControls(bool show)
 	{
-		gearpad.SetActive(a);
-		breakpad.SetActive(a);
-		racepad.SetActive(a);
-		innerCamView.SetActive (a);
+		gearpad.SetActive(show);
+		breakpad.SetActive(show);
+		racepad.SetActive(show);
+		innerCamView.SetActive (show);
 
 	}
 
@@ -196,14 +196,14 @@ public void Dia_Failed()
 	{
 
 
-		if(RstartAds)
+		if(RestartAds)
 		{
-		RstartAds =false;
+		RestartAds =false;
 		MoPubAds.showAd (MoPubAds._interstitialOnGpEndId);
 		}
 		else
 		{
-		RstartAds=true;	
+		RestartAds=true;	
 		}
 
 		Application.LoadLevel (Application.loadedLevel);
