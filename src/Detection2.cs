@@ -22,7 +22,7 @@ public class Detection2 : MonoBehaviour
     /// The counter starts at 1, meaning the loading stop. Every parking entry increments it, so 2
     /// is the unloading stop and later entries only update the score.
     /// </summary>
-    private int i = 1;
+    private int counter = 1;
 
     private bool isSandTrue;
     public GameObject fireworks, sandInTruck, sandOutTruck;
@@ -135,15 +135,15 @@ public class Detection2 : MonoBehaviour
             audio.PlayOneShot(coin);
 
             // The score is set, not added: 100 at the first stop, 200 at the second.
-            txtScore.text = (i * 100).ToString();
+            txtScore.text = (counter * 100).ToString();
             parked = true;
 
             if (parked)
             {
                 // For stop 1, parkingChange clears parked again, so the unloading trigger can
                 // fire.
-                parkingChange(i);
-                print("counter= " + i);
+                parkingChange(counter);
+                print("counter= " + counter);
 
 
                 // The fill starts at 3.5 s and scales over 3 s, so it is full at 6.5 s. That is
@@ -151,12 +151,12 @@ public class Detection2 : MonoBehaviour
                 Invoke("sandFill", 3.5f);
                 trollySand.SetActive(true);
 
-                if (i == 1)
+                if (counter == 1)
                     StartCoroutine(ActiveFalse(sand));
 
                 // No ActiveFalse runs at the second stop, so the vehicle and trolley stay
                 // kinematic there.
-                if (i == 2)
+                if (counter == 2)
                 {
                     unloadParking.SetActive(false);
                     isSuccess = true;
@@ -173,7 +173,7 @@ public class Detection2 : MonoBehaviour
                 }
 
             }
-            i++;
+            counter++;
 
         }
     }
@@ -229,9 +229,9 @@ public class Detection2 : MonoBehaviour
     /// <summary>
     /// The parameter shadows the counter field of the same name.
     /// </summary>
-    void parkingChange(int i)
+    void parkingChange(int counter)
     {
-        if (i == 1)
+        if (counter == 1)
         {
             sand.SetActive(true);
             audio.PlayOneShot(sandThrow);

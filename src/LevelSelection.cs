@@ -7,8 +7,6 @@ public bool check;
 	RaycastHit hit;
 	public GameObject[] levels;
 
-string l;
-
 
 	[Range(0,10)]
 	public int levelOpen;
@@ -76,8 +74,7 @@ string l;
 				loading.SetActive(true);
 				// The hit object's name is loaded as a scene name, so level objects must be named
 				// after their scenes.
-				l = hit.collider.name;
-				Application.LoadLevel(l);
+				Application.LoadLevel(hit.collider.name);
 				
 			}
 				else

@@ -15,7 +15,7 @@ public class mainmenu : MonoBehaviour {
 	public GameObject moreapps;
 	public GameObject yes;
 	public GameObject no;
-	AudioClip btnPressedd;
+	AudioClip btnPressed;
 	public static bool isBack;
 	
 	public static bool MainMenuAds = true;
@@ -37,7 +37,7 @@ public class mainmenu : MonoBehaviour {
 		if (isBack) {
 			MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 		}
-		btnPressedd = (AudioClip)Resources.Load ("Sounds/collides");
+		btnPressed = (AudioClip)Resources.Load ("Sounds/collides");
 	}
 	
 	// Update is called once per frame
@@ -71,7 +71,7 @@ public class mainmenu : MonoBehaviour {
 				if(hit.collider.name.Equals("play"))
 				{		
 					isBack=true;
-					audio.PlayOneShot(btnPressedd); 
+					audio.PlayOneShot(btnPressed); 
 					(hit.collider.gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Color.gray;
 					StartCoroutine(changecolor(hit.collider.gameObject));
 					// The sprite was greyed and the sound started just before the level load.
@@ -83,7 +83,7 @@ public class mainmenu : MonoBehaviour {
 					AGameUtils.moreAppsLink();
 					(hit.collider.gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Color.gray;
 					StartCoroutine(changecolor(hit.collider.gameObject));
-					audio.PlayOneShot(btnPressedd); 
+					audio.PlayOneShot(btnPressed); 
 				}
 				
 				if(hit.collider.name.Equals("feedback"))
@@ -91,13 +91,13 @@ public class mainmenu : MonoBehaviour {
 					AGameUtils.SendFeedbackMail();
 					
 					(hit.collider.gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Color.gray;
-					audio.PlayOneShot(btnPressedd); 
+					audio.PlayOneShot(btnPressed); 
 					StartCoroutine(changecolor(hit.collider.gameObject));
 				}
 				
 				if(hit.collider.name.Equals("exit"))
 				{
-					audio.PlayOneShot(btnPressedd); 
+					audio.PlayOneShot(btnPressed); 
 					(hit.collider.gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Color.gray;
 					StartCoroutine(changecolor(hit.collider.gameObject));
 					
@@ -110,14 +110,14 @@ public class mainmenu : MonoBehaviour {
 				// yes and no are matched by reference, not by name.
 				if(hit.collider.gameObject==yes)
 				{
-					audio.PlayOneShot(btnPressedd); 
+					audio.PlayOneShot(btnPressed); 
 					Application.Quit();
 				}
 				
 				if(hit.collider.gameObject==no)
 				{
 					Debug.Log("quit");
-					audio.PlayOneShot(btnPressedd); 
+					audio.PlayOneShot(btnPressed); 
 					dialogexit.SetActive(false);
 					fb.SetActive(true);
 					play.SetActive(true);
